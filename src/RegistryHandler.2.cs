@@ -20,7 +20,8 @@ namespace IXVEVO.Displays.Utilities
         {
             try
             {
-                if (Registry.CurrentUser.OpenSubKey($"{subKey}\\{displaySerialNum}") != null)
+                using var key = Registry.CurrentUser.OpenSubKey($"{subKey}\\{displaySerialNum}");
+                if (key != null)
                     return true;
 
                 return false;
@@ -36,13 +37,13 @@ namespace IXVEVO.Displays.Utilities
             var result = false;
             try
             {
-                var key = Registry.CurrentUser.OpenSubKey($"{regPath}\\{displaySerialNumber}");
+                using var key = Registry.CurrentUser.OpenSubKey($"{regPath}\\{displaySerialNumber}");
                 if (key != null)
                 {
-                    // Value names are matched exactly with Contains, so a name stored in another
-                    // case is not found.
+                    // Value names are matched ignoring case, as the registry does, so a name
+                    // stored in another case is found.
                     var names = key.GetValueNames();
-                    if (names.Contains(keyName))
+                    if (names.Contains(keyName, StringComparer.OrdinalIgnoreCase))
                         result = true;
                 }
             }
@@ -82,7 +83,7 @@ namespace IXVEVO.Displays.Utilities
             {
                 var rootKey = Registry.CurrentUser;
                 // Opens for writing or creates the per-display subkey when it is absent.
-                var key = rootKey.OpenSubKey($"{subKey}\\{displayName}", true) ?? rootKey.CreateSubKey($"{subKey}\\{displayName}", true);
+                using var key = rootKey.OpenSubKey($"{subKey}\\{displayName}", true) ?? rootKey.CreateSubKey($"{subKey}\\{displayName}", true);
                 // Names are stored upper-cased, while Read and DeleteKey pass the name unchanged;
                 // Windows matches registry value names without regard to case.
                 key.SetValue(keyName.ToUpper(), value);
@@ -135,7 +136,7 @@ namespace IXVEVO.Displays.Utilities
         {
             try
             {
-                var key = Registry.CurrentUser.OpenSubKey($"{subKey}\\{displayName}", true);
+                using var key = Registry.CurrentUser.OpenSubKey($"{subKey}\\{displayName}", true);
                 // A missing display subkey counts as already deleted.
                 if (key == null) return true;
                 // Throws when the value is absent, so a missing value returns false.
@@ -159,6 +160,7 @@ namespace IXVEVO.Displays.Utilities
 
                 // Unlike Write, the name is kept as given and the data is stored as a string.
                 key.SetValue(name, data);
+                key.Close();
 
                 return true;
             }

@@ -27,7 +27,7 @@ namespace IXVEVO.Displays.Utilities
             try
             {
                 RegistryKey _localMachineRegistry = Registry.CurrentUser;
-                RegistryKey? res = _localMachineRegistry.OpenSubKey(subKey + "\\" + displaySerialNum);
+                using RegistryKey? res = _localMachineRegistry.OpenSubKey(subKey + "\\" + displaySerialNum);
                 if (res != null) { return true; }
                 else { return false; }
             }
@@ -47,7 +47,7 @@ namespace IXVEVO.Displays.Utilities
             try
             {
                 RegistryKey _localMachineRegistry = Registry.LocalMachine;
-                RegistryKey? res = _localMachineRegistry.OpenSubKey(subKey + "\\" + displaySerialNum);
+                using RegistryKey? res = _localMachineRegistry.OpenSubKey(subKey + "\\" + displaySerialNum);
                 if (res != null) { return true; }
                 else { return false; }
             }
@@ -128,14 +128,14 @@ namespace IXVEVO.Displays.Utilities
             try
             {
                 RegistryKey _localMachineRegistry = Registry.CurrentUser;
-                RegistryKey? myKey = _localMachineRegistry.OpenSubKey(regPath + "\\" + displaySerialNumber);
+                using RegistryKey? myKey = _localMachineRegistry.OpenSubKey(regPath + "\\" + displaySerialNumber);
 
                 if (myKey != null)
                 {
                     var vaules = myKey.GetValueNames();
-                    // LINQ Contains compares names exactly and case-sensitively, so a name stored
-                    // by Write must be passed in upper case to be found.
-                    if (vaules.Contains(keyName))
+                    // Names are matched ignoring case, as the registry does, so a name that Write
+                    // stored upper-cased is found in any case.
+                    if (vaules.Contains(keyName, StringComparer.OrdinalIgnoreCase))
                     {
                         result = true;
                     }
@@ -181,7 +181,7 @@ namespace IXVEVO.Displays.Utilities
 
                 // Opens the per-display key for writing, or creates it along with any missing
                 // parent keys, so the first write for a new display succeeds.
-                var createKey = _localMachineRegistry.OpenSubKey(subKey + "\\" + displayName, writable: true) ?? _localMachineRegistry.CreateSubKey(subKey + "\\" + displayName, writable: true);
+                using var createKey = _localMachineRegistry.OpenSubKey(subKey + "\\" + displayName, writable: true) ?? _localMachineRegistry.CreateSubKey(subKey + "\\" + displayName, writable: true);
                 // The name is stored upper-cased, so "brightness" becomes "BRIGHTNESS"; registry
                 // lookups ignore case, so Read still finds it. SetValue stores an int as a DWORD
                 // and a string as a string value.
@@ -249,7 +249,7 @@ namespace IXVEVO.Displays.Utilities
             try
             {
                 RegistryKey _localMachineRegistry = Registry.CurrentUser;
-                var DeleteKey = _localMachineRegistry.OpenSubKey(subKey + "\\" + displayName, writable: true);
+                using var DeleteKey = _localMachineRegistry.OpenSubKey(subKey + "\\" + displayName, writable: true);
                 //if key exist ,delete the Key otherwise return true
                 if (DeleteKey == null)
                 {
@@ -275,7 +275,7 @@ namespace IXVEVO.Displays.Utilities
             try
             {
                 RegistryKey localMachine = Registry.CurrentUser;
-                var key = localMachine.OpenSubKey(path ?? "", writable: true) ?? localMachine.CreateSubKey(path ?? "", writable: true);
+                using var key = localMachine.OpenSubKey(path ?? "", writable: true) ?? localMachine.CreateSubKey(path ?? "", writable: true);
 
                 key.SetValue(name, data);
                 return true;

@@ -85,10 +85,10 @@ namespace IXVEVO.Displays.Utilities.Tests
         }
 
         [Fact]
-        public void Write_UpperCasesTheName()
+        public void CheckKeyNameExistance_FindsAWrittenNameInAnyCase()
         {
             Assert.True(RegistryHandler.Write(Display, "contrast", 50, path));
-            Assert.False(RegistryHandler.CheckKeyNameExistance(Display, "contrast", path));
+            Assert.True(RegistryHandler.CheckKeyNameExistance(Display, "contrast", path));
         }
 
         [Fact]
