@@ -26,8 +26,7 @@ namespace IXVEVO.Displays.Utilities
         {
             try
             {
-                RegistryKey _localMachineRegistry = Registry.CurrentUser;
-                using RegistryKey? res = _localMachineRegistry.OpenSubKey(subKey + "\\" + displaySerialNum);
+                using RegistryKey? res = Registry.CurrentUser.OpenSubKey(subKey + "\\" + displaySerialNum);
                 if (res != null) { return true; }
                 else { return false; }
             }
@@ -46,8 +45,7 @@ namespace IXVEVO.Displays.Utilities
 
             try
             {
-                RegistryKey _localMachineRegistry = Registry.LocalMachine;
-                using RegistryKey? res = _localMachineRegistry.OpenSubKey(subKey + "\\" + displaySerialNum);
+                using RegistryKey? res = Registry.LocalMachine.OpenSubKey(subKey + "\\" + displaySerialNum);
                 if (res != null) { return true; }
                 else { return false; }
             }
@@ -78,8 +76,7 @@ namespace IXVEVO.Displays.Utilities
             string res = string.Empty;
             try
             {
-                RegistryKey _localMachineRegistry = Registry.LocalMachine;
-                RegistryKey? display = _localMachineRegistry.OpenSubKey(regFolder + "\\" + Key);
+                RegistryKey? display = Registry.LocalMachine.OpenSubKey(regFolder + "\\" + Key);
 
                 if (display != null)
                 {
@@ -106,8 +103,7 @@ namespace IXVEVO.Displays.Utilities
             string? res = string.Empty;
             try
             {
-                RegistryKey _localMachineRegistry = Registry.LocalMachine;
-                RegistryKey? display = _localMachineRegistry.OpenSubKey(regFolder + "\\" + subKey);
+                RegistryKey? display = Registry.LocalMachine.OpenSubKey(regFolder + "\\" + subKey);
 
                 if (display != null)
                 {
@@ -127,8 +123,7 @@ namespace IXVEVO.Displays.Utilities
             bool result = false;
             try
             {
-                RegistryKey _localMachineRegistry = Registry.CurrentUser;
-                using RegistryKey? myKey = _localMachineRegistry.OpenSubKey(regPath + "\\" + displaySerialNumber);
+                using RegistryKey? myKey = Registry.CurrentUser.OpenSubKey(regPath + "\\" + displaySerialNumber);
 
                 if (myKey != null)
                 {
@@ -157,8 +152,7 @@ namespace IXVEVO.Displays.Utilities
             string? res = string.Empty;
             try
             {
-                RegistryKey _localMachineRegistry = Registry.CurrentUser;
-                RegistryKey? myKey = _localMachineRegistry.OpenSubKey(subKey + "\\" + displayName);
+                RegistryKey? myKey = Registry.CurrentUser.OpenSubKey(subKey + "\\" + displayName);
 
                 if (myKey != null)
                 {
@@ -177,11 +171,11 @@ namespace IXVEVO.Displays.Utilities
         {
             try
             {
-                RegistryKey _localMachineRegistry = Registry.CurrentUser;
+                RegistryKey currentUser = Registry.CurrentUser;
 
                 // Opens the per-display key for writing, or creates it along with any missing
                 // parent keys, so the first write for a new display succeeds.
-                using var createKey = _localMachineRegistry.OpenSubKey(subKey + "\\" + displayName, writable: true) ?? _localMachineRegistry.CreateSubKey(subKey + "\\" + displayName, writable: true);
+                using var createKey = currentUser.OpenSubKey(subKey + "\\" + displayName, writable: true) ?? currentUser.CreateSubKey(subKey + "\\" + displayName, writable: true);
                 // The name is stored upper-cased, so "brightness" becomes "BRIGHTNESS"; registry
                 // lookups ignore case, so Read still finds it. SetValue stores an int as a DWORD
                 // and a string as a string value.
@@ -202,10 +196,10 @@ namespace IXVEVO.Displays.Utilities
         {
             try
             {
-                RegistryKey localMachine = Registry.CurrentUser;
-                var key = localMachine.OpenSubKey(regPath ?? "", writable: true) ?? localMachine.CreateSubKey(regPath ?? "", writable: true);
+                RegistryKey currentUser = Registry.CurrentUser;
+                var key = currentUser.OpenSubKey(regPath ?? "", writable: true) ?? currentUser.CreateSubKey(regPath ?? "", writable: true);
                 key.SetValue(keyName.ToUpper(), value);
-                localMachine.Close();
+                currentUser.Close();
                 key.Close();
                 return true;
             }
@@ -224,8 +218,7 @@ namespace IXVEVO.Displays.Utilities
             string? res = string.Empty;
             try
             {
-                RegistryKey _localMachineRegistry = Registry.CurrentUser;
-                RegistryKey? myKey = _localMachineRegistry.OpenSubKey(regPath ?? "");
+                RegistryKey? myKey = Registry.CurrentUser.OpenSubKey(regPath ?? "");
 
                 if (myKey != null)
                 {
@@ -248,8 +241,7 @@ namespace IXVEVO.Displays.Utilities
         {
             try
             {
-                RegistryKey _localMachineRegistry = Registry.CurrentUser;
-                using var DeleteKey = _localMachineRegistry.OpenSubKey(subKey + "\\" + displayName, writable: true);
+                using var DeleteKey = Registry.CurrentUser.OpenSubKey(subKey + "\\" + displayName, writable: true);
                 //if key exist ,delete the Key otherwise return true
                 if (DeleteKey == null)
                 {
@@ -274,8 +266,8 @@ namespace IXVEVO.Displays.Utilities
         {
             try
             {
-                RegistryKey localMachine = Registry.CurrentUser;
-                using var key = localMachine.OpenSubKey(path ?? "", writable: true) ?? localMachine.CreateSubKey(path ?? "", writable: true);
+                RegistryKey currentUser = Registry.CurrentUser;
+                using var key = currentUser.OpenSubKey(path ?? "", writable: true) ?? currentUser.CreateSubKey(path ?? "", writable: true);
 
                 key.SetValue(name, data);
                 return true;
@@ -291,8 +283,7 @@ namespace IXVEVO.Displays.Utilities
             data = string.Empty;
             try
             {
-                RegistryKey key = Registry.CurrentUser;
-                RegistryKey? myKey = key.OpenSubKey(path ?? "");
+                RegistryKey? myKey = Registry.CurrentUser.OpenSubKey(path ?? "");
 
                 if (myKey != null)
                 {
@@ -325,8 +316,7 @@ namespace IXVEVO.Displays.Utilities
             bool value = false;
             try
             {
-                RegistryKey _localMachineRegistry = Registry.CurrentUser;
-                RegistryKey? myKey = _localMachineRegistry.OpenSubKey(ProxySettingPath);
+                RegistryKey? myKey = Registry.CurrentUser.OpenSubKey(ProxySettingPath);
                 if (myKey != null)
                 {
                     int keyValue;
