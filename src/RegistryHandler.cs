@@ -26,8 +26,8 @@ namespace IXVEVO.Displays.Utilities
         {
             try
             {
-                using RegistryKey? res = Registry.CurrentUser.OpenSubKey(subKey + "\\" + displaySerialNum);
-                if (res != null) { return true; }
+                using RegistryKey? key = Registry.CurrentUser.OpenSubKey(subKey + "\\" + displaySerialNum);
+                if (key != null) { return true; }
                 else { return false; }
             }
             catch (Exception)
@@ -45,8 +45,8 @@ namespace IXVEVO.Displays.Utilities
 
             try
             {
-                using RegistryKey? res = Registry.LocalMachine.OpenSubKey(subKey + "\\" + displaySerialNum);
-                if (res != null) { return true; }
+                using RegistryKey? key = Registry.LocalMachine.OpenSubKey(subKey + "\\" + displaySerialNum);
+                if (key != null) { return true; }
                 else { return false; }
             }
             catch (UnauthorizedAccessException)
@@ -127,10 +127,10 @@ namespace IXVEVO.Displays.Utilities
 
                 if (myKey != null)
                 {
-                    var vaules = myKey.GetValueNames();
+                    var names = myKey.GetValueNames();
                     // Names are matched ignoring case, as the registry does, so a name that Write
                     // stored upper-cased is found in any case.
-                    if (vaules.Contains(keyName, StringComparer.OrdinalIgnoreCase))
+                    if (names.Contains(keyName, StringComparer.OrdinalIgnoreCase))
                     {
                         result = true;
                     }
@@ -241,15 +241,15 @@ namespace IXVEVO.Displays.Utilities
         {
             try
             {
-                using var DeleteKey = Registry.CurrentUser.OpenSubKey(subKey + "\\" + displayName, writable: true);
+                using var key = Registry.CurrentUser.OpenSubKey(subKey + "\\" + displayName, writable: true);
                 //if key exist ,delete the Key otherwise return true
-                if (DeleteKey == null)
+                if (key == null)
                 {
                     return true;
                 }
                 // DeleteValue throws when the value is absent, so deleting a value that is already
                 // gone returns false, whereas a missing subkey returns true.
-                DeleteKey.DeleteValue(keyName);
+                key.DeleteValue(keyName);
                 return true;
             }
             catch (Exception)
