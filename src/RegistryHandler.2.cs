@@ -206,7 +206,7 @@ namespace IXVEVO.Displays.Utilities
                 {
                     // ProxyEnable is a DWORD; any nonzero number reads as enabled, and a missing
                     // or non-numeric value leaves the result false.
-                    if (int.TryParse(Convert.ToString(key.GetValue(ProxyEnableKey)?.ToString()), out var value))
+                    if (int.TryParse(key.GetValue(ProxyEnableKey)?.ToString(), out var value))
                         result = Convert.ToBoolean(value);
                     key.Close();
                 }

@@ -323,7 +323,7 @@ namespace IXVEVO.Displays.Utilities
                     // The value is parsed from text: a stored 1 gives true and 0 gives false, and
                     // any nonzero number counts as true. A missing or non-numeric value, a missing
                     // key or an exception leaves the result false.
-                    string regResult = Convert.ToString(myKey.GetValue(ProxyEnableKey)?.ToString());
+                    string? regResult = myKey.GetValue(ProxyEnableKey)?.ToString();
                     if (int.TryParse(regResult, out keyValue))
                         value = Convert.ToBoolean(keyValue);
                     myKey.Close();
